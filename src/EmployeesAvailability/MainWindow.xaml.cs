@@ -93,10 +93,13 @@ namespace EmployeesAvailability
         }
         private void GetAllEmployeesAvailability()
         {
+            var entities = new EmployeesAvailabilityEntities();
             foreach (var employee in employees)
             {
                 employee.Availability = GetContactAvailability(employee.LyncContact);
+                entities.EmployeesAvailabilityHistory.Add(new EmployeesAvailabilityHistory { employeeLogin = employee.SipURI, sampleTime = DateTime.Now, availability = AvailabilityStateToAvailabilityVisualState(employee.Availability) });
             }
+            entities.SaveChanges();
         }
         private static string AvailabilityStateToAvailabilityVisualState(Microsoft.Lync.Model.ContactAvailability availability)
         {
