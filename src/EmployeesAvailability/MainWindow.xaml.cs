@@ -69,8 +69,8 @@ namespace EmployeesAvailability
                 try
                 {
                     employee.DisplayName = directoryEntry.Properties["displayName"].Value.ToString();
-                    employee.Department = directoryEntry.Properties["department"].Value.ToString();
-                    employee.Title = directoryEntry.Properties["title"].Value.ToString();
+                    employee.Department = directoryEntry.Properties["department"].Value?.ToString();
+                    employee.Title = directoryEntry.Properties["title"].Value?.ToString();
                     if (directoryEntry.Properties.Contains("msRTCSIP-PrimaryUserAddress"))
                     {
                         employee.SipURI = directoryEntry.Properties["msRTCSIP-PrimaryUserAddress"].Value.ToString();
