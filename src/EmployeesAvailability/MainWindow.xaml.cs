@@ -137,9 +137,7 @@ namespace EmployeesAvailability
 
         private Microsoft.Lync.Model.ContactAvailability GetContactAvailability(Microsoft.Lync.Model.Contact lyncContact)
         {
-            Microsoft.Lync.Model.ContactAvailability contactAvailability = ContactAvailability.Invalid;
-            contactAvailability = (Microsoft.Lync.Model.ContactAvailability)lyncContact.GetContactInformation(Microsoft.Lync.Model.ContactInformationType.Availability);
-            return contactAvailability;
+            return (Microsoft.Lync.Model.ContactAvailability)lyncContact.GetContactInformation(Microsoft.Lync.Model.ContactInformationType.Availability);
         }
     }
 }
